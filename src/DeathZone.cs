@@ -29,6 +29,7 @@ public class DeathZone : MonoBehaviour {
 					logger.setAliveStatus(col.gameObject.name == curt.name ? Logger.AliveStatus.FRANCIS : Logger.AliveStatus.CURT);
 					break;
 			}
+			logger.GetComponent<Reviver>().playerDied();
 		}
 	}
 	

@@ -20,6 +20,10 @@ public class KinematicActivator : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-
+        if (enabled && System.Array.IndexOf(allowedGameObjects, col.gameObject) >= 0)
+        {
+            col.rigidbody.isKinematic = true;
+            enabled = false;
+        }
     }
 }

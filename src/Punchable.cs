@@ -15,13 +15,11 @@ public class Punchable : MonoBehaviour {
 
 	void Start () {
 		foreach (HandScript h in FindSceneObjectsOfType(typeof(HandScript))) {
-			// head is assigned on every pass, so it ends up as the last HandScript found, whatever
-			// its name.
 			if (h.gameObject.name == "curt_hand_punch") {
 				hand = h.gameObject;
 			} else if (h.gameObject.name == "head") {
+				head = h.gameObject;
 			}
-			head = h.gameObject;
 		}
 		punch = ((Destroy) FindSceneObjectsOfType(typeof(Destroy))[0]);
 

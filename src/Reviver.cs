@@ -90,6 +90,7 @@ public class Reviver : MonoBehaviour {
 	private void revive(GameObject player) {
 		Debug.Log("reviving " + player.name);
 		player.GetComponent<CharacterMotor>().movement.velocity = Vector3.zero;
+		player.GetComponent<CharacterMotor>().canControl = true;
 		// Spawns 3 units above the checkpoint with up to 1.5 units of random sideways offset, so
 		// two revivals in the same frame do not stack exactly.
 		player.transform.position = logger.getCurrentCheckpoint().transform.position + new Vector3(Random.Range(-1.5f, 1.5f), 3.0f, 0.0f);

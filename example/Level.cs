@@ -43,15 +43,28 @@ public class Level {
 		split.mainCam = mainCam;
 		logic.AddComponent<CameraSwitcher>();
 
-		checkpoint = Box("Checkpoint", new Vector3(0, 1, 4), new Vector3(2, 2, 2), true);
-		Clips(checkpoint, "idle");
-		Child(Child(checkpoint, "light", Vector3.zero), "Point light", Vector3.zero).AddComponent<Light>();
-		Checkpoint cp = checkpoint.AddComponent<Checkpoint>();
-		cp.isActive = true;
+		checkpoint = AddCheckpoint("Checkpoint", new Vector3(0, 1, 4)).gameObject;
+		checkpoint.GetComponent<Checkpoint>().isActive = true;
+	}
+
+	public Checkpoint AddCheckpoint (string name, Vector3 position) {
+		GameObject go = Box(name, position, new Vector3(2, 2, 2), true);
+		Clips(go, "idle");
+		Child(Child(go, "light", Vector3.zero), "Point light", Vector3.zero).AddComponent<Light>();
+		Checkpoint cp = go.AddComponent<Checkpoint>();
 		cp.logger = logger;
 		cp.curt = curt;
 		cp.francis = francis;
 		cp.explosionPrefab = new GameObject("Explosion");
+		return cp;
+	}
+
+	public DeathZone AddDeathZone (Vector3 position, Vector3 size) {
+		DeathZone death = Box("DeathZone", position, size, true).AddComponent<DeathZone>();
+		death.curt = curt;
+		death.francis = francis;
+		death.logger = logger;
+		return death;
 	}
 
 	public static GameObject Box (string name, Vector3 position, Vector3 size, bool trigger) {

@@ -9,10 +9,7 @@ public static class Program {
 
 	public static void Main () {
 		Level level = new Level();
-		DeathZone death = Level.Box("DeathZone", new Vector3(0, -15, 0), new Vector3(400, 10, 40), true).AddComponent<DeathZone>();
-		death.curt = level.curt;
-		death.francis = level.francis;
-		death.logger = level.logger;
+		level.AddDeathZone(new Vector3(0, -15, 0), new Vector3(400, 10, 40));
 
 		for (int frame = 0; frame <= 600; frame++) {
 			float t = frame * Time.deltaTime;

@@ -80,8 +80,8 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		public Collider collider { get; internal set; }
-		public CharacterController controller { get; internal set; }
+		public Collider collider { get; set; }
+		public CharacterController controller { get; set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Rigidbody rigidbody { get { return collider.rigidbody; } }
 	}

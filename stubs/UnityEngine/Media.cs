@@ -80,7 +80,7 @@ namespace UnityEngine
 		Material instance;
 		public Material material {
 			get { return instance ?? (instance = new Material()); }
-			set { instance = new Material(value); }
+			set { instance = value == null ? null : new Material(value); }
 		}
 
 		internal override Component CopyTo (GameObject owner)

@@ -61,10 +61,7 @@ public class CameraTests : GameTest {
 	[Fact]
 	public void WithBothPlayersInACameraZoneTheCameraFramesItsTargets () {
 		NewLevel();
-		CameraTrigger zone = Add<CameraTrigger>("CameraZone");
-		zone.util = level.logger;
-		zone.standardCamera = level.mainCam;
-		zone.targets = new Transform[] { new GameObject("A").transform, new GameObject("B").transform };
+		CameraTrigger zone = CameraZone();
 		Run(0.04f);
 		zone.SendMessage("OnTriggerEnter", curt.collider);
 		zone.SendMessage("OnTriggerEnter", curt.collider);

@@ -13,6 +13,15 @@ public class FrancisTests : GameTest {
 		player.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other.collider });
 	}
 
+	Rail NewRail () {
+		GameObject go = Solid("Rail", new Vector3(3, 1, 4));
+		go.AddComponent<HingeJoint>();
+		Rail rail = go.AddComponent<Rail>();
+		rail.target = Add<Rigidbody>("Cart");
+		rail.target.isKinematic = true;
+		return rail;
+	}
+
 	GameObject mouth { get { return francis.transform.FindChild("Mouth").gameObject; } }
 
 	[Fact]
@@ -42,11 +51,8 @@ public class FrancisTests : GameTest {
 	[Fact]
 	public void BitingARailPushesItsTargetUntilTheRailIsDropped () {
 		NewLevel();
-		GameObject go = Solid("Rail", new Vector3(3, 1, 4));
-		go.AddComponent<HingeJoint>();
-		Rail rail = go.AddComponent<Rail>();
-		rail.target = Add<Rigidbody>("Cart");
-		rail.target.isKinematic = true;
+		Rail rail = NewRail();
+		GameObject go = rail.gameObject;
 		rail.pulltimer = 1;
 		rail.lollyImpulse = 2;
 		Run(1.3f);
@@ -131,11 +137,8 @@ public class FrancisTests : GameTest {
 	[Fact]
 	public void ABiteWaitsForTheCooldownAKinematicBodyAndNoSwallow () {
 		NewLevel();
-		GameObject go = Solid("Rail", new Vector3(3, 1, 4));
-		go.AddComponent<HingeJoint>();
-		Rail rail = go.AddComponent<Rail>();
-		rail.target = Add<Rigidbody>("Cart");
-		rail.target.isKinematic = true;
+		Rail rail = NewRail();
+		GameObject go = rail.gameObject;
 		Run(1f);
 		Touch(francis, go);
 		Press("Bite");

@@ -34,6 +34,14 @@ public abstract class GameTest {
 		return new GameObject(name).AddComponent<T>();
 	}
 
+	protected CameraTrigger CameraZone () {
+		CameraTrigger zone = Add<CameraTrigger>("CameraZone");
+		zone.util = level.logger;
+		zone.standardCamera = level.mainCam;
+		zone.targets = new Transform[] { new GameObject("A").transform, new GameObject("B").transform };
+		return zone;
+	}
+
 	protected static CharacterMotor Motor (GameObject player) {
 		return player.GetComponent<CharacterMotor>();
 	}

@@ -22,14 +22,6 @@ public class LifeTests : GameTest {
 		Assert.Equal(curt.transform.position, ((Transform[]) Object.FindSceneObjectsOfType(typeof(Transform))).Last(t => t.name == "Explosion(Clone)").position);
 	}
 
-	CameraTrigger CameraZone () {
-		CameraTrigger zone = Add<CameraTrigger>("CameraZone");
-		zone.util = level.logger;
-		zone.standardCamera = level.mainCam;
-		zone.targets = new Transform[] { new GameObject("A").transform, new GameObject("B").transform };
-		return zone;
-	}
-
 	[Fact]
 	public void APlayerInTheDeathZoneLosesControlAndTheCameraTurnsToTheSurvivor () {
 		NewLevel();

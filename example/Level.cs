@@ -18,8 +18,8 @@ public class Level {
 		curt.AddComponent<Punch>();
 		curt.AddComponent<Destroy>();
 		curt.AddComponent<ThrowFrancis>();
-		Child(curt, "curt_hand_punch", new Vector3(0.8f, 0, 0)).AddComponent<HandScript>();
 		Child(curt, "head", new Vector3(0, 0.8f, 0)).AddComponent<HandScript>();
+		Child(curt, "curt_hand_punch", new Vector3(0.8f, 0, 0)).AddComponent<HandScript>();
 		francis = Player("Francis", 2, "FrancisTest");
 		francis.AddComponent<Bite>();
 		francis.AddComponent<EatCurt>();

@@ -52,8 +52,9 @@ public class CurtTests : GameTest {
 		Press("Eat");
 		Run(0.7f);
 		Press("Eat");
-		Run(1.2f);
+		for (int i = 0; i < 100 && ball.rigidbody.velocity.x == 0; i++) Run(0.02f);
 		Assert.Equal(20, ball.rigidbody.velocity.x);
+		Assert.True(12 - curt.transform.FindChild("head").position.x <= 5);
 	}
 
 	[Fact]

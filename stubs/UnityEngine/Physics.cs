@@ -81,7 +81,6 @@ namespace UnityEngine
 	public class ControllerColliderHit
 	{
 		public Collider collider { get; set; }
-		public CharacterController controller { get; set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Rigidbody rigidbody { get { return collider.rigidbody; } }
 	}
@@ -113,7 +112,7 @@ namespace UnityEngine
 			if (ground != null) motion.y = lowest - bottom;
 			transform.position += motion;
 			isGrounded = ground != null;
-			if (ground != null) SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = ground, controller = this }, SendMessageOptions.DontRequireReceiver);
+			if (ground != null) SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = ground }, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -13,17 +13,19 @@ public class Level {
 	HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
 	public Level () {
+		// The project's script execution order: the quake jitters the camera targets before the cameras follow them.
+		Engine.executionOrder = new System.Type[] { typeof(Quaketrigger) };
 		ground = Box("Ground", new Vector3(-10, -0.5f, 0), new Vector3(100, 1, 10), false);
 		curt = Player("Curt", -2, "CurtTest");
 		curt.AddComponent<Punch>();
 		curt.AddComponent<Destroy>();
 		curt.AddComponent<ThrowFrancis>();
 		Child(curt, "head", new Vector3(0, 0.8f, 0)).AddComponent<HandScript>();
-		Child(curt, "curt_hand_punch", new Vector3(0.8f, 0, 0)).AddComponent<HandScript>();
+		Child(curt, "curt_hand_punch", new Vector3(0, 0, 0.8f)).AddComponent<HandScript>();
 		francis = Player("Francis", 2, "FrancisTest");
 		francis.AddComponent<Bite>();
 		francis.AddComponent<EatCurt>();
-		GameObject mouth = Child(francis, "Mouth", new Vector3(0.6f, 0.5f, 0));
+		GameObject mouth = Child(francis, "Mouth", new Vector3(0, 0.5f, 0.6f));
 		mouth.AddComponent<BoxCollider>().isTrigger = true;
 		mouth.AddComponent<Mouth>();
 

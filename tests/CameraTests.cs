@@ -112,6 +112,8 @@ public class CameraTests : GameTest {
 		quake.SendMessage("OnTriggerEnter", curt.collider);
 		Run(0.02f);
 		Assert.NotEqual(still, follow.getCurrentTarget());
+		Transform camera = level.mainCam.transform;
+		Assert.True((camera.rotation * Vector3.forward - (follow.getCurrentTarget() - camera.position).normalized).magnitude < 0.001f);
 		Assert.Single(quake.GetComponent<AudioSource>().played);
 		Assert.Equal(100, quake.eigi.transform.position.x);
 		Run(0.5f);

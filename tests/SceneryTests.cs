@@ -83,6 +83,9 @@ public class SceneryTests : GameTest {
 		anim.gameObject.AddComponent<StartAnimationSpeed>().animationspeed = 3;
 		Run(0.04f);
 		Assert.Equal(3, anim["spin"].speed);
+		float time = anim["spin"].time;
+		Run(1f);
+		Assert.Equal(time + 3, anim["spin"].time, 3);
 	}
 
 	[Fact]

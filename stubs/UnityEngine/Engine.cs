@@ -1,5 +1,6 @@
 // Stand-in for the engine: the frame loop that the host calls, time, input and the log.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -34,6 +35,9 @@ namespace UnityEngine
 	// The host's part of the engine: one call runs one frame of every live object.
 	public static class Engine
 	{
+		// The project's script execution order: scripts of these types run first, in this order; the rest in creation order.
+		public static System.Type[] executionOrder = new System.Type[0];
+
 		// Start for each new enabled script, then FixedUpdate, the engine's own step, Update and LateUpdate,
 		// then the destroys that are due; time moves on by deltaTime.
 		public static void Frame ()
@@ -70,7 +74,7 @@ namespace UnityEngine
 			foreach (GameObject go in GameObject.all.ToArray())
 				foreach (Component c in go.components)
 					if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
-			return scripts;
+			return scripts.OrderBy(b => (uint)System.Array.IndexOf(executionOrder, b.GetType())).ToList();
 		}
 
 		static bool Runs (MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }

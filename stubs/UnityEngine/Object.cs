@@ -135,7 +135,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour) received |= ((MonoBehaviour)c).Call(methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
-		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		internal void DestroyNow ()
 		{
@@ -170,7 +169,6 @@ namespace UnityEngine
 		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }

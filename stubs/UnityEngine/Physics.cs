@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component
 	{
@@ -23,9 +23,7 @@ namespace UnityEngine
 		{
 			switch (mode) {
 				case ForceMode.Force: return f / mass * Time.deltaTime;
-				case ForceMode.Acceleration: return f * Time.deltaTime;
-				case ForceMode.Impulse: return f / mass;
-				default: return f;
+				default: return f / mass;
 			}
 		}
 
@@ -95,6 +93,7 @@ namespace UnityEngine
 		internal override Vector3 boxSize { get { return new Vector3(radius * 2, height, radius * 2); } }
 
 		// Moving down onto the top of a solid collider stops there, grounds the character and reports the hit to it.
+		// A solid whose top lies in the lower half of the character's box pushes him up onto that top.
 		public void Move (Vector3 motion)
 		{
 			Collider ground = null;
@@ -103,7 +102,7 @@ namespace UnityEngine
 			if (motion.y < 0)
 				foreach (Collider c in Physics.Colliders()) {
 					Vector3 cLo = c.bounds.min, cHi = c.bounds.max;
-					if (c == this || c.isTrigger || Physics.GetIgnoreCollision(this, c) || cHi.y > bottom + 0.001f || cHi.y < lowest) continue;
+					if (c == this || c.isTrigger || Physics.GetIgnoreCollision(this, c) || cHi.y > (bottom + bounds.max.y) / 2 || cHi.y < lowest) continue;
 					if (lo.x < cHi.x && hi.x > cLo.x && lo.z < cHi.z && hi.z > cLo.z) {
 						lowest = cHi.y;
 						ground = c;
@@ -116,7 +115,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collision { public Collider collider; }
+	public class Collision { }
 
 	public struct Ray
 	{

@@ -46,8 +46,8 @@ namespace UnityEngine
 
 		public Transform FindChild (string name) { return children.Find(c => c.name == name); }
 
-		// Turns the transform by angle degrees around the axis through its own position.
-		public void RotateAround (Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle, axis) * rotation; }
+		// Turns the transform by angle radians around the axis through its own position (the older overload).
+		public void RotateAround (Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
 
 		public void LookAt (Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
 	}

@@ -74,6 +74,7 @@ namespace UnityEngine
 			foreach (GameObject go in GameObject.all.ToArray())
 				foreach (Component c in go.components)
 					if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
+			// As uint, an unlisted type's -1 sorts after every listed one; OrderBy keeps creation order among equals.
 			return scripts.OrderBy(b => (uint)System.Array.IndexOf(executionOrder, b.GetType())).ToList();
 		}
 

@@ -178,6 +178,7 @@ public class Bite : MonoBehaviour {
     /// </summary>
     void OnControllerColliderHit(ControllerColliderHit hit)
     {
+        if (pulltimerStarted) return;
         if (hit.gameObject.GetComponent(typeof(Pulley)) != null)
         {
             bitePossible = true;
@@ -196,6 +197,7 @@ public class Bite : MonoBehaviour {
 
     public void biteableHit(GameObject hit)
     {
+        if (pulltimerStarted) return;
         Debug.Log("hit!");
         bitePossible = true;
         bitePossibleTimer = 0.5f;
@@ -209,6 +211,7 @@ public class Bite : MonoBehaviour {
     /// </summary>
     public void setCanEat(bool canEat, GameObject edible)
     {
+        if (pulltimerStarted) return;
         this.edible = edible;
         if (canEat)
         {

@@ -36,8 +36,8 @@ public class Bridge : MonoBehaviour {
 								GetComponent<Rigidbody> ().isKinematic = false;
 								GetComponent<Rigidbody> ().AddForce (new Vector3 (0, -10, 0));
 								GetComponent<Rigidbody> ().AddTorque (new Vector3 (2, 0, 0), ForceMode.Impulse);
+								dieCountdown -= Time.deltaTime;
 						}
-						dieCountdown -= Time.deltaTime;
 		}
 		if(dropCountdown <= -5){
 			GetComponent<Rigidbody>().isKinematic = true;

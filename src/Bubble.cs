@@ -120,9 +120,13 @@ public class Bubble : MonoBehaviour
                 if (planeTransform != null)
                 {
                     MeshRenderer planeRenderer = planeTransform.gameObject.GetComponent<MeshRenderer>();
-                    // The plane receives the material passed to activate, and its alpha follows
-                    // the largest bubble.
-                    planeRenderer.material = planeMaterial;
+                    // The plane receives the material passed to activate once, and its alpha
+                    // follows the largest bubble.
+                    if (planeMaterial != null)
+                    {
+                        planeRenderer.material = planeMaterial;
+                        planeMaterial = null;
+                    }
                     //Copy alpha from bubble for our plane
                     Color planeCol = planeRenderer.material.color;
                     planeCol.a = col.a;

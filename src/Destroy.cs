@@ -65,7 +65,7 @@ public class Destroy : MonoBehaviour {
     {
         Debug.Log("finishdestroy");
         destroyStarted = false;
-        hit.GetComponent<Destroyable>().destroy();
+        if (hit != null) hit.GetComponent<Destroyable>().destroy();
         destroyStartedWaitTimer = 0.2f;
     }
 

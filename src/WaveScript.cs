@@ -24,7 +24,7 @@ public class WaveScript : MonoBehaviour {
 			speedNormalized *= -1;
 		}
 		// timeRandom shifts the phase so waves with different values do not bob in step.
-		transform.position = transform.position + Vector3.up*Mathf.Sin(Time.time+timeRandom)*heightLocal;
+		transform.position = transform.position + Vector3.up*Mathf.Sin(Time.time+timeRandom)*heightLocal*Time.deltaTime;
 		mat.SetTextureOffset("_MainTex", mat.GetTextureOffset("_MainTex") + new Vector2( (speedNormalized * Time.deltaTime), 0 ));
 	}
 }

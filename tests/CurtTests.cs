@@ -22,6 +22,14 @@ public class CurtTests : GameTest {
 		Assert.True(material.color.a < 1);
 		Run(0.5f);
 		Assert.True(wall == null);
+		GameObject other = Level.Box("Wall", new Vector3(-1.5f, 1, 4), new Vector3(1, 2, 2), true);
+		other.AddComponent<Destroyable>().destroyable = other;
+		Run(1f);
+		other.SendMessage("OnTriggerEnter", curt.collider);
+		Press("Destroy");
+		other.SendMessage("OnTriggerExit", curt.collider);
+		Run(0.6f);
+		Assert.False(other == null);
 	}
 
 	Punchable Ball (float x) {

@@ -37,6 +37,9 @@ public class FrancisTests : GameTest {
 		Press("Bite");
 		Assert.Equal(new Vector3(2.5f, 2, 4), francis.transform.position);
 		Assert.False(Motor(francis).canControl);
+		Touch(francis, NewRail().gameObject);
+		GameObject smell = Level.Child(Level.Box("Food", new Vector3(3, 1, 4), Vector3.one, false), "Smell", Vector3.zero);
+		smell.AddComponent<Edible>().SendMessage("OnTriggerEnter", francis.collider);
 		Run(0.5f);
 		Assert.True(pulley.target.transform.position.y > 1.8f);
 		Run(0.5f);
@@ -60,6 +63,10 @@ public class FrancisTests : GameTest {
 		Press("Bite");
 		Assert.Equal(150, rail.target.velocity.x);
 		Assert.False(francis.GetComponent<VariablePlatformInputController>().enabled);
+		GameObject body = Level.Box("Swing", new Vector3(4, 2, 4), Vector3.one, false);
+		body.AddComponent<Biteable>();
+		Level.Box("Activator", new Vector3(0, -5, 4), Vector3.one, true).AddComponent<KinematicActivator>();
+		mouth.SendMessage("OnTriggerStay", body.collider);
 		Assert.Equal(0, Motor(francis).movement.gravity);
 		Run(1f);
 		Assert.Equal(2, go.rigidbody.velocity.y);

@@ -40,15 +40,13 @@ public class PlayersTests : GameTest {
 		GameObject bridge = Level.Box("Bridge", new Vector3(-2, 1, 4), new Vector3(3, 0.5f, 3), false);
 		bridge.AddComponent<Rigidbody>();
 		bridge.AddComponent<MeshRenderer>();
-		Bridge b = bridge.AddComponent<Bridge>();
-		b.dropCountdown = 1;
-		b.dieTime = 2;
+		bridge.AddComponent<Bridge>();
 		curt.transform.position = new Vector3(-2, 5, 4);
-		Run(1.3f);
+		Run(3.3f);
 		Assert.Equal(1, bridge.transform.position.y);
 		Run(0.7f);
 		Assert.True(bridge.transform.position.y < 1);
-		Run(1f);
+		Run(2.5f);
 		Assert.True(bridge.collider.isTrigger);
 		level.logger.setAliveStatus(Logger.AliveStatus.NONE);
 		Run(0.02f);

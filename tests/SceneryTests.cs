@@ -11,9 +11,11 @@ public class SceneryTests : GameTest {
 		for (int i = 0; i < 3; i++) bubble.bubbles[i] = Add<MeshRenderer>("Bubble" + i).gameObject;
 		bubble.bubbles[0].AddComponent<SmoothRotationlessFollow>().target = curt.transform;
 		MeshRenderer plane = Level.Child(bubble.bubbles[2], "Plane", Vector3.zero).AddComponent<MeshRenderer>();
+		plane.material = new Material { name = "own" };
 		BubbleTrigger talk = Add<BubbleTrigger>("Talk");
 		talk.curtPlaneMaterial = new Material { name = "curt" };
 		Run(0.04f);
+		Assert.Equal("own", plane.material.name);
 		talk.SendMessage("OnTriggerEnter", curt.collider);
 		Run(0.3f);
 		Assert.True(bubble.bubbles[0].transform.localScale.x > 0.2f);
@@ -48,6 +50,7 @@ public class SceneryTests : GameTest {
 		Run(1f);
 		Assert.Equal(-0.01f, wave.GetComponent<MeshRenderer>().material.GetTextureOffset("_MainTex").x, 4);
 		Assert.NotEqual(0, wave.transform.position.y);
+		Assert.True(Mathf.Abs(wave.transform.position.y) <= 2 * wave.height);
 	}
 
 	[Fact]

@@ -62,7 +62,7 @@ public class EatCurt : MonoBehaviour
             case EatStatus.None:
 	            // A swallow starts only in range, while this character has control, and while the
 	            // other one is not being thrown.
-	            if (distance <= maxDistance && GetComponent<CharacterMotor>().canControl && throwFrancis.getThrowStatus() == ThrowFrancis.ThrowpStatus.None && Input.GetButton(eatButton))
+	            if (distance <= maxDistance && GetComponent<CharacterMotor>().canControl && throwFrancis.getThrowStatus() == ThrowFrancis.ThrowStatus.None && Input.GetButton(eatButton))
 	            {
 	                animController.playAnimation(PlayerAnimationController.AnimationName.SWALLOW, 2f);
 	                isSwallowing = true;

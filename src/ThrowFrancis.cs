@@ -15,14 +15,14 @@ public class ThrowFrancis : MonoBehaviour
     float counter = 0;
     private EatCurt eatCurt;
 
-    public enum ThrowpStatus
+    public enum ThrowStatus
     {
         Carrying,
         Throwing,
         None
     }
 
-    private ThrowpStatus throwStatus = ThrowpStatus.None;
+    private ThrowStatus throwStatus = ThrowStatus.None;
 
 	// Use this for initialization
 	void Start ()
@@ -43,27 +43,27 @@ public class ThrowFrancis : MonoBehaviour
 
 	    switch (throwStatus)
 	    {
-            case ThrowpStatus.None:
+            case ThrowStatus.None:
                 // A pick-up needs Francis in range, control, and Francis not being eaten.
                 if (distance <= maxDistance && GetComponent<CharacterMotor>().canControl && eatCurt.getEatStatus() == EatCurt.EatStatus.None && Input.GetButton(throwButton))
                 {
-                    throwStatus = ThrowpStatus.Carrying;
+                    throwStatus = ThrowStatus.Carrying;
                     francis.GetComponent<CharacterMotor>().canControl = false;
                     // The same press must not also throw; the button must be released first.
                     buttonDown = true;
                 }
                 break;
-            case ThrowpStatus.Carrying:
+            case ThrowStatus.Carrying:
                 francis.transform.position = transform.position + Vector3.up * 2;
                 if (Input.GetButton(throwButton) && !buttonDown)
                 {
                     float direction = transform.rotation.eulerAngles.y > 260 && transform.rotation.eulerAngles.y < 280 ? -1 : 1;
                     francis.GetComponent<CharacterMotor>().SetVelocity(new Vector3(throwPower * direction, throwPower, 0));
-                    throwStatus = ThrowpStatus.Throwing;
+                    throwStatus = ThrowStatus.Throwing;
                     counter = 0;
                 }
                 break;
-            case ThrowpStatus.Throwing:
+            case ThrowStatus.Throwing:
                 counter += Time.deltaTime;
                 if (counter >= throwTime)
                 {
@@ -73,14 +73,14 @@ public class ThrowFrancis : MonoBehaviour
 	    }
 	}
 
-    public ThrowpStatus getThrowStatus()
+    public ThrowStatus getThrowStatus()
     {
         return throwStatus;
     }
 
     public void resetThrowStatus()
     {
-        throwStatus = ThrowpStatus.None;
+        throwStatus = ThrowStatus.None;
         counter = 0;
         francis.GetComponent<CharacterMotor>().canControl = true;
     }

@@ -71,13 +71,13 @@ public class CurtTests : GameTest {
 		Run(0.1f);
 		Press("Throw");
 		Run(0.1f);
-		Assert.Equal(ThrowFrancis.ThrowpStatus.Carrying, curt.GetComponent<ThrowFrancis>().getThrowStatus());
+		Assert.Equal(ThrowFrancis.ThrowStatus.Carrying, curt.GetComponent<ThrowFrancis>().getThrowStatus());
 		Assert.Equal(curt.transform.position.y + 2, francis.transform.position.y, 0);
 		Assert.False(Motor(francis).canControl);
 		Press("Throw");
 		Assert.True(Motor(francis).movement.velocity.x == 15 && francis.transform.position.y > 3);
 		Run(1f);
-		Assert.Equal(ThrowFrancis.ThrowpStatus.None, curt.GetComponent<ThrowFrancis>().getThrowStatus());
+		Assert.Equal(ThrowFrancis.ThrowStatus.None, curt.GetComponent<ThrowFrancis>().getThrowStatus());
 		Assert.True(Motor(francis).canControl);
 		Assert.True(francis.transform.position.x > curt.transform.position.x + 10);
 	}
@@ -92,7 +92,7 @@ public class CurtTests : GameTest {
 		curt.GetComponent<ThrowFrancis>().resetThrowStatus();
 		Press("Eat");
 		Press("Throw");
-		Assert.Equal(ThrowFrancis.ThrowpStatus.None, curt.GetComponent<ThrowFrancis>().getThrowStatus());
+		Assert.Equal(ThrowFrancis.ThrowStatus.None, curt.GetComponent<ThrowFrancis>().getThrowStatus());
 	}
 
 	[Fact]

@@ -50,7 +50,7 @@ public class LifeTests : GameTest {
 		Run(0.02f);
 		Assert.Equal(Logger.AliveStatus.BOTH, level.logger.getAliveStatus());
 		Assert.True(Motor(curt).canControl && Motor(francis).canControl);
-		Assert.Equal(ThrowFrancis.ThrowpStatus.None, curt.GetComponent<ThrowFrancis>().getThrowStatus());
+		Assert.Equal(ThrowFrancis.ThrowStatus.None, curt.GetComponent<ThrowFrancis>().getThrowStatus());
 		Assert.True(Vector3.Distance(curt.transform.position, level.checkpoint.transform.position) < 4);
 		Assert.True(Vector3.Distance(francis.transform.position, level.checkpoint.transform.position) < 4);
 	}

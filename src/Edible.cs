@@ -55,14 +55,14 @@ public class Edible : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		// An object already being eaten is not offered again.
 		if (other.GetComponent(typeof(Bite)) != null && !eatActive) {
-			Bite projectileScript = (Bite) other.GetComponent(typeof(Bite));
-			projectileScript.setCanEat(true, this.gameObject);
+			Bite bite = (Bite) other.GetComponent(typeof(Bite));
+			bite.setCanEat(true, this.gameObject);
 		}
 	}
 	void OnTriggerExit(Collider other) {
 		if (other.GetComponent(typeof(Bite)) != null) {
-			Bite projectileScript = (Bite) other.GetComponent(typeof(Bite));
-			projectileScript.setCanEat(false, null);
+			Bite bite = (Bite) other.GetComponent(typeof(Bite));
+			bite.setCanEat(false, null);
 		}
 	}
 }

@@ -13,14 +13,14 @@ public class Reviver : MonoBehaviour {
 	public Camera standardCamera;
 	public AudioClip deathSound;
 	
-	private InBetweenScript smtp;
+	private InBetweenScript ibs;
 
 	void Start () {
 		curt = ((ThrowFrancis) FindSceneObjectsOfType(typeof(ThrowFrancis))[0]).gameObject;
 	    	francis = ((EatCurt) FindSceneObjectsOfType(typeof(EatCurt))[0]).gameObject;
 		logger = GetComponent<Logger>();
 		
-		smtp = standardCamera.GetComponent<InBetweenScript>();
+		ibs = standardCamera.GetComponent<InBetweenScript>();
 	}
 
 	// Update is called once per frame
@@ -37,8 +37,8 @@ public class Reviver : MonoBehaviour {
 					revive(francis);
 					// A full wipe also puts every bridge back to its starting state, so the level
 					// can be replayed from the checkpoint.
-					foreach(Bridge york in FindSceneObjectsOfType(typeof(Bridge))) {
-						york.reset();
+					foreach(Bridge bridge in FindSceneObjectsOfType(typeof(Bridge))) {
+						bridge.reset();
 					}
 					break;
 				case Logger.AliveStatus.FRANCIS:
@@ -123,27 +123,27 @@ public class Reviver : MonoBehaviour {
 	/// set directly.
 	/// </summary>
 	private void resetCamera() {
-		TargetSwitcher rico = null;
+		TargetSwitcher activeSwitcher = null;
 		// When only one character is alive, both target slots hold that character so the camera
 		// does not track the dead one.
 		Transform[] prevTargets = new Transform[]{curt.transform, francis.transform};
 		foreach(TargetSwitcher t in FindSceneObjectsOfType(typeof(TargetSwitcher))) {
 			if (t.isActive) {
-				rico = t;
+				activeSwitcher = t;
 				break;
 			}
 		}
-		if (rico == null) {
-			smtp.target1 = curt.transform;
-			smtp.target2 = francis.transform;
+		if (activeSwitcher == null) {
+			ibs.target1 = curt.transform;
+			ibs.target2 = francis.transform;
 			switch (logger.getAliveStatus()) {
 				case Logger.AliveStatus.CURT:
-					smtp.target2 = curt.transform;
+					ibs.target2 = curt.transform;
 					prevTargets[1] = curt.transform;
 					Debug.Log("alive status: curt");
 					break;
 				case Logger.AliveStatus.FRANCIS:
-					smtp.target1 = francis.transform;
+					ibs.target1 = francis.transform;
 					prevTargets[0] = francis.transform;
 					Debug.Log("alive status: francis");
 					break;
@@ -170,7 +170,7 @@ public class Reviver : MonoBehaviour {
 			if (logger.getIsTriggeredCamera() != null) {
 				logger.getIsTriggeredCamera().setPrevTargets(prevTargets);
 			}
-			rico.setPrevTargets(prev);
+			activeSwitcher.setPrevTargets(prev);
 		}
 	}
 }

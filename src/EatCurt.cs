@@ -54,8 +54,7 @@ public class EatCurt : MonoBehaviour
             buttonDown = false;
         }
 
-	    // Vector3.Magnitude is never negative, so Abs has no effect.
-	    float distance = Mathf.Abs(Vector3.Magnitude(curt.transform.position - gameObject.transform.position));
+	    float distance = Vector3.Magnitude(curt.transform.position - gameObject.transform.position);
 	    
 	    switch (eatStatus)
 	    {

@@ -15,8 +15,8 @@ public class Edible : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		parent = (GameObject) this.transform.parent.gameObject;
-		emitter = (ParticleEmitter) GetComponent<ParticleEmitter>();
+		parent = this.transform.parent.gameObject;
+		emitter = GetComponent<ParticleEmitter>();
 	}
 	
 	// Update is called once per frame

@@ -57,8 +57,7 @@ public class Reviver : MonoBehaviour {
 	}
 	
 	private bool checkpointNear(GameObject revivingPlayer) {
-		// Vector3.Distance is never negative, so the Abs has no effect.
-		return Mathf.Abs(Vector3.Distance(revivingPlayer.transform.position, logger.getCurrentCheckpoint().gameObject.transform.position)) < 20;
+		return Vector3.Distance(revivingPlayer.transform.position, logger.getCurrentCheckpoint().gameObject.transform.position) < 20;
 	}
 	
 	/// <summary>

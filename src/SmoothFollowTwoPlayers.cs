@@ -101,6 +101,6 @@ public class SmoothFollowTwoPlayers : MonoBehaviour {
 		}
 		// With multiplier 10, the /10 cancels: separation 30 gives 30, separation 5 is raised to
 		// minDistance 20, and separation 150 is capped at 100.
-		return Mathf.Min(maxDistance, Mathf.Max((distanceMultiplier*Mathf.Abs(((InBetweenScript) GetComponent<InBetweenScript>()).getLength()))/10, minDistance));
+		return Mathf.Min(maxDistance, Mathf.Max((distanceMultiplier*Mathf.Abs(GetComponent<InBetweenScript>().getLength()))/10, minDistance));
 	}
 }

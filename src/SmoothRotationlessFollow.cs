@@ -36,7 +36,7 @@ public class SmoothRotationlessFollow : MonoBehaviour {
 		
 		
 		// Set the height of the camera
-		float wantedPosition = Mathf.Lerp(transform.position.x, target.position.x - distance, followDamping * Time.deltaTime);;
+		float wantedPosition = Mathf.Lerp(transform.position.x, target.position.x - distance, followDamping * Time.deltaTime);
 		// x trails the target by distance. Mathf.Lerp clamps its factor to 1, so frames longer
 		// than 0.2 s snap straight to the wanted x.
 		transform.position = new Vector3(wantedPosition, currentHeight, zPosition);

@@ -32,7 +32,6 @@ public class Triggerable : MonoBehaviour {
 			animation["jump"].time = 0;
 			animation.Play("jump");
 			if(currentPlayer != null){
-				Vector3 previousVelocity = currentPlayer.GetComponent<CharacterMotor>().movement.velocity;
 				// Replaces rather than adds to the velocity, so the launch is the same whatever
 				// the incoming speed.
 				currentPlayer.GetComponent<CharacterMotor>().SetVelocity(velocityDirection);

@@ -18,13 +18,12 @@ public class WaveScript : MonoBehaviour {
 	void Update () {
 		// Speed 1 scrolls the texture by 0.01 UV per second. LEFT negates it.
 		float speedNormalized = speed/100;
-		float heightLocal = height;
 		
 		if(direction == Direction.LEFT){
 			speedNormalized *= -1;
 		}
 		// timeRandom shifts the phase so waves with different values do not bob in step.
-		transform.position = transform.position + Vector3.up*Mathf.Sin(Time.time+timeRandom)*heightLocal*Time.deltaTime;
+		transform.position = transform.position + Vector3.up*Mathf.Sin(Time.time+timeRandom)*height*Time.deltaTime;
 		mat.SetTextureOffset("_MainTex", mat.GetTextureOffset("_MainTex") + new Vector2( (speedNormalized * Time.deltaTime), 0 ));
 	}
 }
